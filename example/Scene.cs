@@ -38,8 +38,8 @@ public static class Scene
         Box(range, 3, 2, 3).isTrigger = true;
 
         gameManager.inventory = Make("Inventory", 0, 0, 0).AddComponent<HeroInventory>();
-        gameManager.inventory.inventoryBackPanel = Make("InventoryPanel", 0, 7.3f, -8);
-        gameManager.inventory.objectPosition = new List<GameObject> { Make("Slot1", -1, 7.3f, -8), Make("Slot2", 0, 7.3f, -8), Make("Slot3", 1, 7.3f, -8) };
+        gameManager.inventory.inventoryBackPanel = Make("InventoryPanel", 0, 9.4f, -7.1f);
+        gameManager.inventory.objectPosition = new List<GameObject> { Make("Slot1", -1, 9.4f, -7.1f), Make("Slot2", 0, 9.4f, -7.1f), Make("Slot3", 1, 9.4f, -7.1f) };
 
         var lamp = Activable("Lamp", -6, 0, "An old lamp.");
         var noAction = lamp.AddComponent<NoActionInteraction>();
