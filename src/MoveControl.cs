@@ -32,8 +32,8 @@ public class MoveControl : MonoBehaviour
         {
             if(currentWayPoint < wayPointList.Length)
             {
-                // The target is assigned only while it is null.
-                if(targetWayPoint == null)
+                // The target follows the current waypoint, so each one is walked to in turn.
+                if(targetWayPoint != wayPointList[currentWayPoint])
                 {
                     targetWayPoint = wayPointList[currentWayPoint];
                 }

@@ -11,8 +11,6 @@ public class AdventureTests : SceneTest
 
     static ActivableObject Dragged => Get<GameManager>("GameManager").GetDraggedObject();
 
-    static bool Active(string name) => Program.Find(name).activeSelf;
-
     /// <summary>Picks the egg up, opens the inventory and drags the egg from its slot.</summary>
     static void DragTheEgg() => Run("click " + Egg, "wait 1.5", "key I", "click " + Slot1);
 

@@ -34,6 +34,8 @@ public abstract class SceneTest
         return output.ToString();
     }
 
+    protected static bool Active(string name) => Program.Find(name).activeSelf;
+
     protected static T Get<T>(string name) where T : Component => Program.Find(name).GetComponent<T>();
 
     protected static void Near(Vector3 expected, Vector3 actual, float within = 0.1f) =>
