@@ -10,7 +10,7 @@ using Xunit;
 /// Each test starts the example afresh, with saved data in a file of its own, and drives it with the
 /// example's commands.
 /// </summary>
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
     protected SceneTest()
     {
@@ -18,18 +18,22 @@ public abstract class SceneTest
         Program.Start();
     }
 
+    public void Dispose() => File.Delete(PlayerPrefs.path);
+
     protected static void Run(params string[] commands)
     {
         foreach (var command in commands) Program.Run(command);
     }
 
     /// <summary>Runs the commands and returns what they printed.</summary>
-    protected static string Printed(params string[] commands)
+    protected static string Printed(params string[] commands) => Printed(() => Run(commands));
+
+    protected static string Printed(Action run)
     {
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
-        try { Run(commands); }
+        try { run(); }
         finally { Console.SetOut(console); }
         return output.ToString();
     }

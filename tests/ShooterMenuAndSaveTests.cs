@@ -118,12 +118,7 @@ public class ShooterMenuAndSaveTests : SceneTest
         File.WriteAllLines(path, new[] { "Coin ammount=25", "AudioEnabled=0", "Skin ID=3", "Skin 2 Unlocked=1", "Skin 3 Unlocked=1", "Skin 4 Unlocked=0", "Skin 5 Unlocked=1" });
         PlayerPrefs.path = path;
         Console.SetIn(new StringReader(""));
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        try { Program.Main(); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("Saved data: coins 25, audio 0, skin 3, skins 2 to 5 unlocked 1 1 0 1", output.ToString());
+        Assert.Contains("Saved data: coins 25, audio 0, skin 3, skins 2 to 5 unlocked 1 1 0 1", Printed(Program.Main));
         Assert.Contains("Coin ammount=25", File.ReadAllLines(path));
     }
 }

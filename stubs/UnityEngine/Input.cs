@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public enum KeyCode { I = 105, Menu = 319 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Ended }
 
     public struct Touch
     {
