@@ -41,8 +41,9 @@ namespace UnityEngine
             Pointer();
             Each("Update");
             // An Invoke falls due in the frame nearest its time, whatever the float rounding.
-            var due = invokes.FindAll(i => i.time < Time.time + step / 2);
-            invokes.RemoveAll(i => i.time < Time.time + step / 2);
+            Predicate<(MonoBehaviour, string, float time)> isDue = i => i.time < Time.time + step / 2;
+            var due = invokes.FindAll(isDue);
+            invokes.RemoveAll(isDue);
             foreach (var (behaviour, method, _) in due) Call(behaviour, method);
             Each("OnGUI");
             Input.EndFrame();
@@ -146,7 +147,10 @@ namespace UnityEngine
                     mKeys = new Dictionary<string, int>();
                     if (File.Exists(mPath))
                         foreach (var line in File.ReadAllLines(mPath))
-                            mKeys[line.Substring(0, line.LastIndexOf('='))] = int.Parse(line.Substring(line.LastIndexOf('=') + 1));
+                        {
+                            int at = line.LastIndexOf('=');
+                            mKeys[line.Substring(0, at)] = int.Parse(line.Substring(at + 1));
+                        }
                 }
                 return mKeys;
             }
