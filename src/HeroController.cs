@@ -35,11 +35,12 @@ public class HeroController : MonoBehaviour {
 	{
 		Ray ray				=	Camera.main.ScreenPointToRay(screen_position);
 		RaycastHit[] hits	=	Physics.RaycastAll(ray);
+		// RaycastAll does not sort its hits, so they are sorted by distance: the first one is
+		// what lies under the pointer.
+		System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 		
 		if (hits.Length > 0)
 		{
-			// Only the first element is checked; RaycastAll does not sort its hits by distance, so
-			// this may not be the nearest one.
 			RaycastHit current_hit	=	hits[0];
 			if (current_hit.collider.gameObject.name == "Ground"){
 				mTarget				=	current_hit.point;

@@ -17,6 +17,9 @@ public class AdventureTests : SceneTest
     [Fact]
     public void ALeftClickOrSingleTapOnTheGroundWalksTheHeroThere()
     {
+        // The ground just before the hero: the ray meets the ground, then the hero's box under it.
+        Run("click 400 190", "wait 0.5");
+        Near(new Vector3(0, 0, -0.8f), Get<Transform>("Hero").position);
         Run("click 455 332", "wait 0.3");
         Assert.Equal("walk", Get<Animation>("VisMesh").playing);
         Run("wait 1");

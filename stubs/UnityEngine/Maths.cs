@@ -128,6 +128,6 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Collider collider;
-        internal float distance;
+        public float distance;
     }
 }
