@@ -92,9 +92,8 @@ public class GameManager : MonoBehaviour {
 
 		if (mDraggedObject != null){
 			Ray ray				=	Camera.main.ScreenPointToRay(Input.mousePosition);
-			// The third parameter is a layer mask, but NameToLayer returns a layer index, not a
-			// bit mask.
-			RaycastHit[] hit_array				=	Physics.RaycastAll(ray, 10f, LayerMask.NameToLayer("IgnoreRayCast"));
+			// The third parameter is a layer mask: the Ignore Raycast layer, where DraggedObjectPlane lies.
+			RaycastHit[] hit_array				=	Physics.RaycastAll(ray, 10f, LayerMask.GetMask("Ignore Raycast"));
 			// The dragged item's own collider is off so that it does not block rays aimed at
 			// DraggedObjectPlane or at the objects under it.
 			mDraggedObject.GetComponent<Collider>().enabled		=	false;
