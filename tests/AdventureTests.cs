@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 to 12: the adventure room, in Play from the start of each test.</summary>
+/// <summary>The adventure room, in Play from the start of each test.</summary>
 public class AdventureTests : SceneTest
 {
     const string Lamp = "172 227", Egg = "271 294", Pyjama = "529 294", Window = "245 370", Bed = "555 370",

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 13 to 19: the shooter, the character menu, the dialogue and the saved data.</summary>
+/// <summary>The shooter, the character menu, the dialogue and the saved data.</summary>
 public class ShooterMenuAndSaveTests : SceneTest
 {
     [Fact]
