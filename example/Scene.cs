@@ -41,9 +41,7 @@ public static class Scene
         gameManager.inventory.inventoryBackPanel = Make("InventoryPanel", 0, 9.4f, -7.1f);
         gameManager.inventory.objectPosition = new List<GameObject> { Make("Slot1", -1, 9.4f, -7.1f), Make("Slot2", 0, 9.4f, -7.1f), Make("Slot3", 1, 9.4f, -7.1f) };
 
-        var lamp = Activable("Lamp", -6, 0, "An old lamp.");
-        var noAction = lamp.AddComponent<NoActionInteraction>();
-        noAction.actionMessage = Say("It does not work.");
+        Activable("Lamp", -6, 0, "An old lamp.").AddComponent<NoActionInteraction>().actionMessage = Say("It does not work.");
 
         var egg = Activable("Egg", -4, 3, "An egg.");
         Clips(egg, ("hatch", 1));

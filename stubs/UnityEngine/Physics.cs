@@ -59,7 +59,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        const int DefaultRaycastLayers = ~(1 << 2);
+        static readonly int DefaultRaycastLayers = ~LayerMask.GetMask("Ignore Raycast");
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
